@@ -208,20 +208,24 @@ public class JobTests : GameTest
 	{
 		Load();
 		Savemanager save = Savemanager.instance;
-		Tap("ReplayTutorial");
-		Assert.Equal(Translation("IntroTutorial"), Text("AdvisorMessage"));
-		Assert.True(save.Arrow1.activeSelf);
-		Tap("Skip1");
-		Assert.Equal(Translation("IntroTutorial2"), Text("AdvisorMessage"));
-		Assert.Equal(new[] { false, true }, new[] { save.Arrow1.activeSelf, save.Arrow2.activeSelf });
-		Tap("Skip2");
-		Assert.Equal(Translation("IntroTutorial3"), Text("AdvisorMessage"));
-		Assert.False(save.Arrow2.activeSelf);
-		Tap("Advisor");
-		Assert.Equal(Translation("IntroTutorial4"), Text("AdvisorMessage"));
-		Assert.True(save.Arrow3.activeSelf);
-		Tap("Skip3");
-		Assert.False(save.Arrow3.activeSelf);
+		// A second run replays it: the steps' one-shot handlers of the first are gone.
+		for (int run = 0; run < 2; run++)
+		{
+			Tap("ReplayTutorial");
+			Assert.Equal(Translation("IntroTutorial"), Text("AdvisorMessage"));
+			Assert.True(save.Arrow1.activeSelf);
+			Tap("Skip1");
+			Assert.Equal(Translation("IntroTutorial2"), Text("AdvisorMessage"));
+			Assert.Equal(new[] { false, true }, new[] { save.Arrow1.activeSelf, save.Arrow2.activeSelf });
+			Tap("Skip2");
+			Assert.Equal(Translation("IntroTutorial3"), Text("AdvisorMessage"));
+			Assert.False(save.Arrow2.activeSelf);
+			Tap("Advisor");
+			Assert.Equal(Translation("IntroTutorial4"), Text("AdvisorMessage"));
+			Assert.True(save.Arrow3.activeSelf);
+			Tap("Skip3");
+			Assert.False(save.Arrow3.activeSelf);
+		}
 		Assert.Equal(4, PlayerStats.Tutorials.Count);
 	}
 
