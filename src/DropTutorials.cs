@@ -15,24 +15,25 @@ public class DropTutorials : MonoBehaviour {
 			PlayerStats.Tutorials.Add("Intro", true);
 			
 			// Each step hooks the next onto the previous skip button, and oneShot removes each
-			// handler after it fires. Dictionary.Add throws on a key already present.
+			// handler after it fires. A second press before a skip adds a second chain, so the
+			// later steps set their flags, which Dictionary.Add would refuse.
 			Savemanager.instance.Tutorialskip.onClick.Add(new EventDelegate(delegate{
 				AdvisorManager.instance.Summon(TranslationManager.Instance.GetTranslation("IntroTutorial2"), false, Savemanager.instance.Tutorialskip2);
 				Savemanager.instance.Arrow1.SetActive(false);
 				Savemanager.instance.Arrow2.SetActive(true);
 				
-				PlayerStats.Tutorials.Add("Intro2", true);
+				PlayerStats.Tutorials["Intro2"] = true;
 				
 				Savemanager.instance.Tutorialskip2.onClick.Add(new EventDelegate(delegate{
 					AdvisorManager.instance.Summon(TranslationManager.Instance.GetTranslation("IntroTutorial3"), false);
 					Savemanager.instance.Arrow2.SetActive(false);
 					
-					PlayerStats.Tutorials.Add("Intro3", true);
+					PlayerStats.Tutorials["Intro3"] = true;
 					
 					((AdvisorManager.instance).GetComponent<UIEventTrigger>()).onClick.Add(new EventDelegate(delegate{
 						Savemanager.instance.Arrow3.SetActive(true);
 						
-						PlayerStats.Tutorials.Add("Intro4", true);
+						PlayerStats.Tutorials["Intro4"] = true;
 						AdvisorManager.instance.Summon(TranslationManager.Instance.GetTranslation("IntroTutorial4"), false, Savemanager.instance.Tutorialskip3);
 						
 						Savemanager.instance.Tutorialskip3.onClick.Add(new EventDelegate(delegate{

@@ -208,10 +208,12 @@ public class JobTests : GameTest
 	{
 		Load();
 		Savemanager save = Savemanager.instance;
-		// A second run replays it: the steps' one-shot handlers of the first are gone.
+		// A second run replays it: the steps' one-shot handlers of the first are gone. Its button
+		// is pressed twice, so each step's handler runs twice.
 		for (int run = 0; run < 2; run++)
 		{
-			Tap("ReplayTutorial");
+			for (int press = 0; press <= run; press++)
+				Tap("ReplayTutorial");
 			Assert.Equal(Translation("IntroTutorial"), Text("AdvisorMessage"));
 			Assert.True(save.Arrow1.activeSelf);
 			Tap("Skip1");
