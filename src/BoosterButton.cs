@@ -40,7 +40,7 @@ public class BoosterButton : MonoBehaviour {
 		// GeneratorAffected assigned.
 		if (BoosterId == 0) {
 			foreach (var g in UILink.GeneratorsList){
-					g.currentRevenue *= (double) RevenueMultiplier;
+					g.currentRevenue *= RevenueMultiplier;
 					// Scaling the remaining time with the interval keeps the current cycle at the
 					// same fraction complete.
 					g.Intervalremaining *= SpeedMultiplier;
@@ -49,7 +49,7 @@ public class BoosterButton : MonoBehaviour {
 		} else if (BoosterId == 9) {
 			PlayerStats.Clickpower += RevenueMultiplier;
 		} else {
-			GeneratorAffected.currentRevenue *= (double) RevenueMultiplier;
+			GeneratorAffected.currentRevenue *= RevenueMultiplier;
 			GeneratorAffected.Intervalremaining *= SpeedMultiplier;
 			GeneratorAffected.RevenueInterval *= SpeedMultiplier;
 		}
@@ -69,7 +69,7 @@ public class BoosterButton : MonoBehaviour {
 		}
 		else
 		{
-			Cost *=(double) CostIncrement;
+			Cost *= CostIncrement;
 			CostLabel.text = Cost.ToReadableString() + " " + TranslationManager.Instance.GetTranslation("Of_Carryovers");
 		}
 		CurrentLabel.text = TranslationManager.Instance.GetTranslation("Booster_applied")+ PlayerStats.HeroicBoosters [BoosterId];

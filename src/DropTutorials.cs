@@ -30,7 +30,7 @@ public class DropTutorials : MonoBehaviour {
 					
 					PlayerStats.Tutorials["Intro3"] = true;
 					
-					((AdvisorManager.instance).GetComponent<UIEventTrigger>()).onClick.Add(new EventDelegate(delegate{
+					AdvisorManager.instance.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(delegate{
 						Savemanager.instance.Arrow3.SetActive(true);
 						
 						PlayerStats.Tutorials["Intro4"] = true;

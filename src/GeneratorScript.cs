@@ -212,7 +212,7 @@ public class GeneratorScript : MonoBehaviour {
         // bonus 25: 31 accumulated, 3 full passes, and 9 left afterwards.
         _accumulatedtime = BonusTime + RevenueInterval - Intervalremaining;
         _fullpasses = (int)(_accumulatedtime / RevenueInterval);
-        if ((IsActive))
+        if (IsActive)
         {
             Intervalremaining = RevenueInterval - (_accumulatedtime % RevenueInterval);
             Progress.value = 1 - (Intervalremaining / RevenueInterval);
