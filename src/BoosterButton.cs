@@ -20,13 +20,13 @@ public class BoosterButton : MonoBehaviour {
 	{
 		if (PlayerStats.UnusedHeroCoins >= Cost) {
 
-			BigNumber OldInf = PlayerStats.UnusedHeroCoins; //This is used to update the revenues by applying the new coins multiplication
+			BigNumber OldUnusedHeroCoins = PlayerStats.UnusedHeroCoins; //This is used to update the revenues by applying the new coins multiplication
 			PlayerStats.UnusedHeroCoins -= Cost;
 			PlayerStats.UsedHeroCoins += Cost;
 			foreach (var g in UILink.GeneratorsList){
 				// Divides out the factor for the old balance and applies the one for the new.
 				// Going from 150 to 50 unused coins turns 400 into 200, which halves each revenue.
-				g.currentRevenue = (g.currentRevenue/((OldInf + 50) * 2)) * ((PlayerStats.UnusedHeroCoins+50) * 2); //We update the revenues with the new coin formula
+				g.currentRevenue = (g.currentRevenue/((OldUnusedHeroCoins + 50) * 2)) * ((PlayerStats.UnusedHeroCoins+50) * 2); //We update the revenues with the new coin formula
 			}
 			
 			Apply ();

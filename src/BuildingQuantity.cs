@@ -4,11 +4,11 @@ public class BuildingQuantity : AchievementBasic {
 	public GeneratorScript AttachedGenerator;
 	public bool IsGlobal;
 	public int Requirement;
-	private string temp;
+	private string GratzText;
 
 	void Start(){
 		// Built once at Start, so the message keeps the label text from that moment.
-		temp = "\"" + NameLabel.text + "\"" + TranslationManager.Instance.GetTranslation("_Done");
+		GratzText = "\"" + NameLabel.text + "\"" + TranslationManager.Instance.GetTranslation("_Done");
 	}
 
 	public override void Check() {
@@ -19,7 +19,7 @@ public class BuildingQuantity : AchievementBasic {
 			PlayerStats.AchievementsStatus[Name] = true;
 			PlayerStats.AchievementsAmount++;
 			Debug.Log("total achievements " + PlayerStats.AchievementsAmount);
-			GratzPanelController.instance.AddEntry(temp);
+			GratzPanelController.instance.AddEntry(GratzText);
 		}
 	}
 }

@@ -113,11 +113,11 @@ public class GeneratorScript : MonoBehaviour {
     public void Buy()
     {
         int massbuy = PlayerStats.MassBuy;
-        float intsound = 1f;
-        int j = 0;
+        float nextsummon = 1f;
+        int bought = 0;
         int oldquantity = Quantity;
-        // Every pass uses up one of the mass-buy count, even if the player cannot afford it, so j
-        // counts only the units actually bought.
+        // Every pass uses up one of the mass-buy count, even if the player cannot afford it, so
+        // bought counts only the units actually bought.
         while (massbuy > 0) {
             if (PlayerStats.Money >= currentCost) {
                 if (Quantity == 0) {
@@ -151,52 +151,52 @@ public class GeneratorScript : MonoBehaviour {
                 CPSLabel.text = (currentRevenue / RevenueInterval).ToReadableString();
                 CPSpuLabel.text = (currentRevenue / RevenueInterval / Mathf.Max(Quantity, 1)).ToReadableString();
                 UIcontrol.RecheckAchievements();
-                j++;
+                bought++;
             }
             massbuy--;
         }
 
         if (PlayerStats.MassBuy < 10)
         {
-            // Summons grow with the log of j because intsound rises by 1.5 each time. j = 1 gives
-            // 1 summon and j = 10 gives 6. j = 0 gives none.
-            while (intsound <= j)
+            // Summons grow with the log of bought because nextsummon rises by 1.5 each time.
+            // bought = 1 gives 1 summon and bought = 10 gives 6. bought = 0 gives none.
+            while (nextsummon <= bought)
             {
                 Nichosilink.SummonNichosi();
-                intsound *= 1.5f;
+                nextsummon *= 1.5f;
             }
             // Integer division, clamped so a purchase always plays at least level 1.
-            SoundPlayer.Instance.Play(Mathf.Clamp(j / 4, 1, 4), 0, 0, 1);
+            SoundPlayer.Instance.Play(Mathf.Clamp(bought / 4, 1, 4), 0, 0, 1);
 
         }
         else if (PlayerStats.MassBuy < 25)
         {
-            while (intsound <= j)
+            while (nextsummon <= bought)
             {
                 Nichosilink.SummonNichosi();
-                intsound *= 1.5f;
+                nextsummon *= 1.5f;
             }
-            SoundPlayer.Instance.Play(Mathf.Clamp(j / 12, 1, 4), 1, 2, 1);
+            SoundPlayer.Instance.Play(Mathf.Clamp(bought / 12, 1, 4), 1, 2, 1);
 
         }
         else if (PlayerStats.MassBuy < 100)
         {
-            while (intsound <= j)
+            while (nextsummon <= bought)
             {
                 Nichosilink.SummonSuperNichosi();
-                intsound *= 1.5f;
+                nextsummon *= 1.5f;
             }
-            SoundPlayer.Instance.Play(Mathf.Clamp(j / 12, 1, 4), 1, 2, 1);
+            SoundPlayer.Instance.Play(Mathf.Clamp(bought / 12, 1, 4), 1, 2, 1);
 
         }
         else if (PlayerStats.MassBuy >= 100)
         {
-            while (intsound <= j)
+            while (nextsummon <= bought)
             {
                 Nichosilink.SummonSuperNichosi();
-                intsound *= 1.5f;
+                nextsummon *= 1.5f;
             }
-            SoundPlayer.Instance.Play(Mathf.Clamp(j / 49, 1, 4), 2, 3, 1);
+            SoundPlayer.Instance.Play(Mathf.Clamp(bought / 49, 1, 4), 2, 3, 1);
 
         }
         UpgradeGenerator(oldquantity);

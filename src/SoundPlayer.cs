@@ -5,7 +5,7 @@ public class SoundPlayer : MonoBehaviour
 {
 
     public static SoundPlayer Instance;
-    private int j;
+    private int nextSource;
     public AudioSource[] SourcesList;
 
     public AudioClip[] Clips;
@@ -50,13 +50,13 @@ public class SoundPlayer : MonoBehaviour
         // Sources rotate round-robin, so overlapping clicks don't cut each other off.
         for (int i = 0; i < Number; i++)
         {
-            SourcesList[j].pitch = Pitch + Random.Range(-0.2f, 0.05f);
+            SourcesList[nextSource].pitch = Pitch + Random.Range(-0.2f, 0.05f);
             // The upper bound is exclusive, so AgitationMax must not exceed Clips.Length.
-            SourcesList[j].PlayOneShot(Clips[Random.Range(AgitationMin, AgitationMax)]);
-            j++;
-            if (j >= SourcesList.Length)
+            SourcesList[nextSource].PlayOneShot(Clips[Random.Range(AgitationMin, AgitationMax)]);
+            nextSource++;
+            if (nextSource >= SourcesList.Length)
             {
-                j = 0;
+                nextSource = 0;
             }
 
 

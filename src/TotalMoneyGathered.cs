@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class TotalMoneyGathered : AchievementBasic {
 	public BigNumber Requirement;
-	private string temp;
+	private string GratzText;
 
 	void Start(){
 		// Built once at Start from the label text at that moment.
-		temp = "\"" + NameLabel.text + "\"" + TranslationManager.Instance.GetTranslation("_Done");
+		GratzText = "\"" + NameLabel.text + "\"" + TranslationManager.Instance.GetTranslation("_Done");
 	}
 
 	public override void Check() {
@@ -18,7 +18,7 @@ public class TotalMoneyGathered : AchievementBasic {
 			PlayerStats.AchievementsStatus[Name] = true;
 			PlayerStats.AchievementsAmount++;
 			Debug.Log("total achievements " + PlayerStats.AchievementsAmount);
-			GratzPanelController.instance.AddEntry(temp);
+			GratzPanelController.instance.AddEntry(GratzText);
 		}
 	}
 }
